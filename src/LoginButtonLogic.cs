@@ -10,6 +10,9 @@ using FTOptix.UI.Controls;
 
 public partial class LoginButtonLogic : BaseNetLogic
 {
+    private LocalizedText user;
+    private LocalizedText pass;
+
     public override void Start()
     {
         // Insert code to be executed when the user-defined logic is started
@@ -88,5 +91,10 @@ public partial class LoginButtonLogic : BaseNetLogic
             // No further handling is shown here for a non-null token.
             return;
         }
+    }
+
+    private string ResolveUsername()
+    {
+        return user != null? (string)user: string.Empty;
     }
 }

@@ -9,6 +9,10 @@ using FTOptix.UI.Controls;
 
 public partial class LoginChangePasswordButtonLogic : BaseNetLogic
 {
+    private LocalizedText oldpass;
+    private LocalizedText newpass;
+    private LocalizedText confirmpass;
+
     /// <summary>
     /// Exported for the change-password button. The result is written as an int into the owner's
     /// requestChangePasswordResult variable for the form to read.
