@@ -12,7 +12,9 @@ namespace FTOptix.HMIProject
         AuthenticationProvider AuthenticationProvider { get; }
     }
 
-    public record AuthenticationToken(string UserName);
+    public class AuthenticationToken
+    {
+    }
 
     public record AuthenticationResult(int ReturnCode);
 
@@ -56,7 +58,7 @@ namespace FTOptix.HMIProject
                 currentUser = user;
             }
             Result = new AuthenticationResult((int) resultCode);
-            return resultCode == AuthenticationResultCode.User ? new AuthenticationToken(username) : null;
+            return resultCode == AuthenticationResultCode.User ? new AuthenticationToken() : null;
         }
 
         public RequestChangePasswordResult ChangePassword(LocalizedText oldPassword, LocalizedText newPassword, LocalizedText confirmPassword)
