@@ -88,9 +88,11 @@ public partial class LoginButtonLogic : BaseNetLogic
                     outputMessage.Text = "Error:" + resultCode + ">Could not get a token for this user";
                     break;
             }
-            // No further handling is shown here for a non-null token.
             return;
         }
+        // A token means the provider accepted the login: the session takes it and the label says so.
+        Session.AuthenticationToken = token;
+        outputMessage.Text = "Ok: Yes You Can! ;P";
     }
 
     private string ResolveUsername()

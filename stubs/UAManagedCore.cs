@@ -1,5 +1,5 @@
 // Stand-in for the HMI runtime's core API (UAManagedCore), which no registry serves: node ids,
-// localized text, the nodes of the project model with their variables, and the session.
+// localized text, the nodes of the project model with their variables, and the session with its user's token.
 using System.Collections.Generic;
 using FTOptix.HMIProject;
 
@@ -66,6 +66,9 @@ namespace UAManagedCore
     public class Session
     {
         private readonly List<string> namespaceUris = new List<string>();
+
+        // The token of the user signed in on this session.
+        public AuthenticationToken AuthenticationToken { get; set; }
 
         public int ResolveNamespaceIndex(string uri)
         {

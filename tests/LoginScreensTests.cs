@@ -16,8 +16,8 @@ public class LoginScreensTests
     {
         screens.LoginButtonLogic.PerformLogin("operator", "Operator#1");
 
-        Assert.Equal("Authentication...", LoginMessage);
-        Assert.Equal((int) AuthenticationProvider.AuthenticationResultCode.User, screens.AuthenticationProvider.Result.ReturnCode);
+        Assert.Equal("Ok: Yes You Can! ;P", LoginMessage);
+        Assert.NotNull(screens.LoginButtonLogic.Session.AuthenticationToken);
     }
 
     [Theory]
@@ -64,7 +64,7 @@ public class LoginScreensTests
         screens.LoginButtonLogic.PerformLogin("maintenance", "Maintenance#1");
         Assert.Equal("Error:2>Wrong password", LoginMessage);
         screens.LoginButtonLogic.PerformLogin("maintenance", "Maint#2026");
-        Assert.Equal("Authentication...", LoginMessage);
+        Assert.Equal("Ok: Yes You Can! ;P", LoginMessage);
     }
 
     [Fact]
