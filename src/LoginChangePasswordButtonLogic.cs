@@ -36,8 +36,7 @@ public partial class LoginChangePasswordButtonLogic : BaseNetLogic
         // staying silent.
         if (authenticationProvider == null)
         {
-            AuthenticationProvider.RequestChangePasswordResult result = AuthenticationProvider.RequestChangePasswordResult.DatabaseError;
-            requestChangePasswordResultVariable.Value = (int)result;
+            requestChangePasswordResultVariable.Value = (int)AuthenticationProvider.RequestChangePasswordResult.DatabaseError;
             return;
         }
 
